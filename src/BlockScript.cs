@@ -61,7 +61,7 @@ public class BlockScript : MonoBehaviour {
 				currentTrainType = string.Empty;
 			}
 			
-			if(data[i] == ItemType.Empty)
+			if(data[i] == ItemType.None)
 				continue;
 			
 			if(data[i] == ItemType.Train)

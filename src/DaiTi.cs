@@ -127,11 +127,11 @@ public class DaiTi : MonoBehaviour {
 		}
 		// Every unmarked cell takes the next shuffled character, so harry[round] needs 49 minus
 		// the answer length, for example 45 for a 4-character timu.
-		int index=0;
+		int next=0;
 		for(int i=0;i<7;i++){
 		for(int j=0;j<7;j++){
 			if(tianchong[i,j]==0){
-				setLabel(i+""+j,chars[index++]);
+				setLabel(i+""+j,chars[next++]);
 			}
 		}
 		}

@@ -30,6 +30,7 @@ public class GameManager : MonoBehaviour {
 	
 	void Start ()
 	{
+		Game.LoadGameSettings ();
 		Game.gameState = Game.GameState.Start;
 	}
 	

@@ -31,17 +31,17 @@ public class GenerateCoinsInBlock : MonoBehaviour
 		for(int i = 0; i < myBlockScript.leftLaneItem.Length; i++)
 		{
 			// no item is there
-			if(leftLaneItem[i] == ItemType.NONE || leftLaneItem[i] == ItemType.Barigade)
+			if(leftLaneItem[i] == ItemType.None || leftLaneItem[i] == ItemType.Barigade)
 			{
 				GenerateCoins(0, i);
 			}
 			// no item is there
-			if(centerLaneItem[i] == ItemType.NONE || centerLaneItem[i] == ItemType.Barigade)
+			if(centerLaneItem[i] == ItemType.None || centerLaneItem[i] == ItemType.Barigade)
 			{
 				GenerateCoins(1, i);
 			}
 			// no item is there
-			if(rightLaneItem[i] == ItemType.NONE || rightLaneItem[i] == ItemType.Barigade)
+			if(rightLaneItem[i] == ItemType.None || rightLaneItem[i] == ItemType.Barigade)
 			{
 				GenerateCoins(2, i);
 			}

@@ -48,6 +48,7 @@ public class PlatformManager : MonoBehaviour
 			// carry that exact child name.
 			spawnPoint = temp.transform.FindChild("Spwan Point").position;
 			platformArrayList.Add(temp);
+			hideAllBuild(temp.transform, GameManager.GameGate);
 			
 			BlockManager.instance.GenerateBlock(temp.transform.position);
 			

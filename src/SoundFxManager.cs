@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class SoundFxManager : MonoBehaviour {
+
+	public static SoundFxManager instance;
+	
+	public AudioSource gameMusic;
+	public AudioSource coinCollectSound;
+	public AudioSource jumpSound;
+	
+	void Awake ()
+	{
+		instance = this;
+	}
+}
