@@ -10,12 +10,20 @@ using UnityEngine.UI;
 
 public static class Host
 {
+	/// <summary>Frames take their real time, so that a web request can answer while the game waits.</summary>
+	static bool realTime;
+
 	public static void Main(string[] args)
 	{
+		realTime = true;
 		Start(args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "ask.txt"), args.Length > 1 ? args[1] : "",
 			Path.Combine(AppContext.BaseDirectory, "prefs.txt"));
 		string line;
-		while (!UnityPlayer.currentActivity.exited && (line = Console.ReadLine()) != null) Run(line);
+		while (!UnityPlayer.currentActivity.exited && (line = Console.ReadLine()) != null)
+		{
+			try { Run(line); }
+			catch (Exception) { Console.WriteLine("cannot run: " + line); }
+		}
 	}
 
 	public static void Start(string askFile, string roleId, string prefsFile)
@@ -51,7 +59,11 @@ public static class Host
 		switch (words[0] + (words[0] == "swipe" ? " " + rest : ""))
 		{
 			case "wait":
-				for (int i = (int)Math.Round(float.Parse(rest) / Engine.deltaTime); i > 0; i--) Engine.Frame();
+				for (int i = (int)Math.Round(float.Parse(rest) / Engine.deltaTime); i > 0; i--)
+				{
+					Engine.Frame();
+					if (realTime) System.Threading.Thread.Sleep((int)(Engine.deltaTime * 1000));
+				}
 				break;
 			case "tap": Swipe(0, 0); break;
 			case "swipe left": Swipe(-100, 0); break;
