@@ -20,7 +20,7 @@ namespace UnityEngine
 		internal static List<Invocation> invokes = new List<Invocation>();
 		static List<Routine> routines = new List<Routine>();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
-		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+		static Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static Dictionary<Type, FieldInfo[]> fields = new Dictionary<Type, FieldInfo[]>();
 		static bool building;
 
@@ -30,12 +30,12 @@ namespace UnityEngine
 		/// <summary>A method of that name, whatever its visibility, taking that many arguments.</summary>
 		static MethodInfo Method(Type t, string name, int count)
 		{
-			if (!methods.TryGetValue((t, name), out MethodInfo m))
+			if (!methods.TryGetValue((t, name, count), out MethodInfo m))
 			{
 				for (Type b = t; m == null && b != typeof(MonoBehaviour); b = b.BaseType)
 					m = b.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
 						.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == count);
-				methods[(t, name)] = m;
+				methods[(t, name, count)] = m;
 			}
 			return m;
 		}
@@ -114,11 +114,10 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in Behaviours()) if (mb.started && Runs(mb)) Send(mb, "Update");
 			foreach (Invocation i in invokes.ToArray())
 			{
-				if (i.at > time || !invokes.Contains(i) || i.target.destroyed) continue;
+				if (i.at > time || !invokes.Contains(i)) continue;
 				if (i.repeat < 0) invokes.Remove(i); else i.at += i.repeat;
 				Send(i.target, i.method);
 			}
-			invokes.RemoveAll(i => i.target.destroyed);
 			foreach (Routine r in routines.ToArray()) if (routines.Contains(r) && Ready(r)) Step(r);
 			foreach (MonoBehaviour mb in Behaviours()) if (mb.started && Runs(mb)) Send(mb, "LateUpdate");
 			Triggers();
@@ -146,6 +145,7 @@ namespace UnityEngine
 			}
 			obj.destroyed = true;
 			routines.RemoveAll(r => r.owner.destroyed);
+			invokes.RemoveAll(i => i.target.destroyed);
 		}
 
 		static bool PlayerSide(Collider c) =>
