@@ -77,6 +77,7 @@ public static class Host
 				Engine.Frame();
 				break;
 			case "drag":
+				Engine.Starts();
 				GameObject[] cells = words.Skip(1).Select(Find).ToArray();
 				cells[0].GetComponent<IPointerDownHandler>().OnPointerDown(new PointerEventData());
 				foreach (GameObject cell in cells.Skip(1)) cell.GetComponent<IPointerEnterHandler>().OnPointerEnter(new PointerEventData());

@@ -105,12 +105,18 @@ namespace UnityEngine
 
 		static bool Ready(Routine r) => r.wait is WWW www ? www.isDone : r.wait is WaitForSeconds ? time >= r.until : true;
 
+		/// <summary>The Starts that are due: of behaviours that run and have not started.</summary>
+		public static void Starts()
+		{
+			foreach (MonoBehaviour mb in Behaviours())
+				if (!mb.started && Runs(mb)) { mb.started = true; Send(mb, "Start"); }
+		}
+
 		/// <summary>One frame: Starts, Update, due invokes and coroutines, LateUpdate, triggers, destroys, then a pending scene load.</summary>
 		public static void Frame()
 		{
 			time += deltaTime;
-			foreach (MonoBehaviour mb in Behaviours())
-				if (!mb.started && Runs(mb)) { mb.started = true; Send(mb, "Start"); }
+			Starts();
 			foreach (MonoBehaviour mb in Behaviours()) if (mb.started && Runs(mb)) Send(mb, "Update");
 			foreach (Invocation i in invokes.ToArray())
 			{
