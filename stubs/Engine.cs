@@ -64,7 +64,7 @@ namespace UnityEngine
 		{
 			if (building || !(c is MonoBehaviour mb) || !c.gameObject.activeInHierarchy) return;
 			if (!mb.awoken) { mb.awoken = true; Send(mb, "Awake"); }
-			if (!mb.live && mb.enabled && Runs(mb)) { mb.live = true; Send(mb, "OnEnable"); }
+			if (!mb.live && Runs(mb)) { mb.live = true; Send(mb, "OnEnable"); }
 		}
 
 		/// <summary>OnDisable for an object leaving the hierarchy's active part; its coroutines stop.</summary>
@@ -169,8 +169,9 @@ namespace UnityEngine
 		{
 			List<Collider> all = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
-			foreach (Collider p in all.Where(PlayerSide).ToList())
-				foreach (Collider o in all.Where(c => !PlayerSide(c)).ToList())
+			List<Collider> players = all.Where(PlayerSide).ToList(), others = all.Except(players).ToList();
+			foreach (Collider p in players)
+				foreach (Collider o in others)
 				{
 					if (!Overlap(p, o)) continue;
 					now.Add((p, o));
