@@ -112,6 +112,8 @@ public class GameManager : MonoBehaviour {
 			print("find result:renletro:CallAndroid:"+jc);
 			AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"); 
 			jo.Call("onGameOver", str,GamePlayGUI.instance.score); 
+			jo.Dispose();
+			jc.Dispose();
 			GameIsOver();
 		}
 	}

@@ -97,11 +97,11 @@ public class SelectCard : MonoBehaviour
         // Only the next adjacent cell along the fixed step is accepted; other cells are ignored.
         if (DIRECTION_PORTRAIT == direction)
         {
-            nextshi = (pre.y + gradation == item.y);
+            nextshi = (pre.x == item.x && pre.y + gradation == item.y);
         }
         else
         {
-            nextshi = (pre.x + gradation == item.x);
+            nextshi = (pre.y == item.y && pre.x + gradation == item.x);
         }
 
         if (!nextshi)

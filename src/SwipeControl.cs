@@ -90,7 +90,7 @@ public class SwipeControl : MonoBehaviour
 			{
 				Swiped(SwipeDirection.Left);
 			}
-			else if(angle >= 67.5f && angle < 135 )
+			else if(angle >= 45f && angle < 135 )
 			{
 				Swiped(SwipeDirection.Down);
 			}

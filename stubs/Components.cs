@@ -119,7 +119,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>The Java object is a C# object of the host; members are reached by reflection.</summary>
-	public class AndroidJavaObject
+	public class AndroidJavaObject : IDisposable
 	{
 		protected object target;
 		protected Type type;
@@ -137,6 +137,9 @@ namespace UnityEngine
 			object v = type.GetField(fieldName, BindingFlags.Public | BindingFlags.Static)?.GetValue(null) ?? type.GetProperty(fieldName)?.GetValue(null);
 			return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(v, v.GetType()) : (T)v;
 		}
+
+		/// <summary>Lets go of the host's object, as Unity releases the Java reference.</summary>
+		public void Dispose() => target = null;
 	}
 
 	/// <summary>The loaded C# type whose full name is the Java class name.</summary>

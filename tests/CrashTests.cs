@@ -92,6 +92,10 @@ public class CrashTests : Run
 		Assert.Equal(Cards("00", "01", "02", "03"), TextOf("Selection"));
 		Do("drag 33 23 13 12 03");
 		Assert.Equal(Cards("33", "23", "13", "03"), TextOf("Selection"));
+		Do("drag 00 01 12 13");
+		Assert.Equal(Cards("00", "01"), TextOf("Selection"));
+		Do("drag 00 11 22 10");
+		Assert.Equal(Cards("00", "10"), TextOf("Selection"));
 	}
 
 	[Fact]

@@ -125,7 +125,7 @@ public class RunTests : Run
 		Host.Swipe(-40, -70);
 		Do("wait 0.3");
 		Assert.Equal(1, PlayerScript.instance.currentLane);
-		Assert.False(PlayerScript.instance.isRolling);
+		Assert.True(PlayerScript.instance.isRolling);
 		Host.Swipe(-50, 60);
 		Do("wait 0.1");
 		Assert.True(Player.y > 0);
