@@ -13,7 +13,6 @@ public class BlockManager : MonoBehaviour {
 	
 	void Awake ()
 	{
-		var  p = this.gameObject.name;
 		instance = this;
 		blockContainer = new GameObject("All Blocks");
 	}

@@ -45,7 +45,7 @@ public class DaiTi : MonoBehaviour {
 				tra.GetComponent<Button>().enabled=false;
 			}
 			Carditem mCarditem=tra.gameObject.AddComponent<Carditem>();
-			var   bc   = tra.gameObject.AddComponent<BoxCollider>();
+			tra.gameObject.AddComponent<BoxCollider>();
 			mCarditem.mCard=mSelectCard;
 			mCarditem.x=i;
 			mCarditem.y=j;

@@ -92,7 +92,7 @@ public class PlatformManager : MonoBehaviour
 	{
 		repositionCount--;
 		
-		temp.position = (Vector3)spawnPoint;
+		temp.position = spawnPoint;
 
 		// spawnPoint is read after the move, so it becomes the end of the recycled platform.
 		spawnPoint = temp.FindChild("Spwan Point").position;
