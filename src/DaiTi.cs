@@ -79,11 +79,11 @@ public class DaiTi : MonoBehaviour {
 		desc[1]=strs[5];
 		desc[2]=strs[8];
 		
-		refershContent();
+		refreshContent();
 	}
 	
-	private void refershContent(){
-		Debug.Log("refershContent:"+round);
+	private void refreshContent(){
+		Debug.Log("refreshContent:"+round);
 		isShowDesc=false;
 		nextQueding.gameObject.SetActive(false);
 		nextImage.gameObject.SetActive(true);
@@ -105,15 +105,15 @@ public class DaiTi : MonoBehaviour {
             			chars[i] = chars[index];
             			chars[index] = temp;
         		}
-		// arth picks the direction. 0 runs the word down the rows of column lie, 1 runs it along
+		// direction 0 runs the word down the rows of column lie, 1 runs it along
 		// row lie.
-		int arth=Random.Range(0,2);
+		int direction=Random.Range(0,2);
 		// The exclusive upper bound keeps the word inside the grid. A 4-character timu starts at
 		// 0, 1 or 2.
 		int hang=Random.Range(0,7-timu[round].Length);
 		int lie=Random.Range(0,7-timu[round].Length);
 		for(int i=hang;i<hang+timu[round].Length;i++){
-			if(arth==0){
+			if(direction==0){
 				tianchong[i,lie]=1;
 				// answers keeps the cells in word order, which checkConfirm compares with the
 				// selection.
@@ -196,7 +196,7 @@ public class DaiTi : MonoBehaviour {
 				if(round==3){
 					toFinish(true);
 				}else{
-					refershContent();
+					refreshContent();
 				}
 			}else{
 				toFinish(false);

@@ -20,7 +20,7 @@ public class GameManager : MonoBehaviour {
 	public float gapBetweenCoins = 6;		//Gap between two coins
 	public static 	bool	voiceOpen;
 	
-	protected GameObject lastCollier;
+	protected GameObject lastCollider;
 	
 	void Awake ()
 	{
@@ -63,7 +63,7 @@ public class GameManager : MonoBehaviour {
 	}
 	public static int GameGate=1;
 	[DllImport("__Internal", EntryPoint="onGameOver")]
-    		public static extern void onGameOver(string a,int b);
+    		public static extern void onGameOver(string roleId,int score);
 	internal void GameIsPause (GameObject collider)
 	{
 
@@ -75,7 +75,7 @@ public class GameManager : MonoBehaviour {
 		}
 		
 		// Kept so that a solved puzzle can deactivate the parent of the obstacle that was hit.
-		lastCollier=collider;
+		lastCollider=collider;
 		SoundFxManager.instance.gameMusic.Stop ();
 		Game.gameState = Game.GameState.Pause;
 		
@@ -92,8 +92,8 @@ public class GameManager : MonoBehaviour {
 			{
 				return;
 			}
-			if(lastCollier!=null){
-				lastCollier.transform.parent.gameObject.active=false;
+			if(lastCollider!=null){
+				lastCollider.transform.parent.gameObject.active=false;
 			}
 			if(voiceOpen)
 			{

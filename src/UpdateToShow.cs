@@ -21,8 +21,8 @@ public class UpdateToShow : MonoBehaviour {
 		}
 		Vector3 pos =transform.TransformPoint(Vector3.zero);
 		// Objects already behind the player give a negative distance and trigger at once.
-		int _tempz = (int)(pos.z - PlayerScript.instance.transform.position.z);
-		if(_tempz < 100)
+		int distance = (int)(pos.z - PlayerScript.instance.transform.position.z);
+		if(distance < 100)
 		{
 			// isShow is never reset, so each instance toasts at most once.
 			isShow =true;
